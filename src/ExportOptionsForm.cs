@@ -7,6 +7,9 @@
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
+using System.Drawing;
+using System.IO;
+using System.Linq;
 using System.Windows.Forms;
 
 public class ExportOptionsForm : Form
@@ -56,4 +59,106 @@ public class ExportOptionsForm : Form
     private DateTimePicker fromDatePicker;
     private Label toLabel;
     private DateTimePicker toDatePicker;
+
+    public ExportOptionsForm(MergeEngine engine)
+    {
+        mergeEngine = engine;
+        components = new Container();
+        Text = "Export";
+        ClientSize = new Size(560, 480);
+        StartPosition = FormStartPosition.CenterParent;
+        headerPanel = new Panel { Dock = DockStyle.Top, Height = 44 };
+        headerPanel.Controls.Add(subtitleLabel = new Label { Dock = DockStyle.Top, Text = "Checked items are written into the output folder." });
+        headerPanel.Controls.Add(titleLabel = new Label { Dock = DockStyle.Top, Text = "Export merged files", Font = new Font(Font, FontStyle.Bold) });
+        fileTreeView = new TreeView { Dock = DockStyle.Fill, CheckBoxes = true };
+        foreach (var item in engine.Report.Items) fileTreeView.Nodes.Add(new TreeNode(item.Name) { Tag = item, Checked = true });
+        treePanel = new Panel { Dock = DockStyle.Fill };
+        treePanel.Controls.Add(fileTreeView);
+        outputPanel = new Panel { Dock = DockStyle.Top, Height = 26 };
+        outputPanel.Controls.AddRange(new Control[] { outputTextBox = new TextBox { Dock = DockStyle.Fill }, browseButton = new Button { Dock = DockStyle.Right, Text = "..." }, exportButton = new Button { Dock = DockStyle.Right, Text = "Export" } });
+        outputTextBox.TextChanged += (s, e) => OutputPath = outputTextBox.Text;
+        browseButton.Click += (s, e) =>
+        {
+            using (var dialog = new FolderBrowserDialog())
+                if (dialog.ShowDialog(this) == DialogResult.OK) outputTextBox.Text = dialog.SelectedPath;
+        };
+        exportButton.Click += (s, e) => StartExport();
+        dateFromPanel = new Panel { Dock = DockStyle.Left, Width = 200 };
+        dateFromPanel.Controls.AddRange(new Control[] { fromDatePicker = new DateTimePicker { Dock = DockStyle.Fill, Value = DateTime.Today.AddYears(-1) }, fromLabel = new Label { Dock = DockStyle.Left, Width = 40, Text = "From" } });
+        dateToPanel = new Panel { Dock = DockStyle.Left, Width = 200 };
+        dateToPanel.Controls.AddRange(new Control[] { toDatePicker = new DateTimePicker { Dock = DockStyle.Fill }, toLabel = new Label { Dock = DockStyle.Left, Width = 40, Text = "To" } });
+        optionsPanel = new Panel { Dock = DockStyle.Top, Height = 50 };
+        var datePanel = new Panel { Dock = DockStyle.Top, Height = 24 };
+        datePanel.Controls.AddRange(new Control[] { dateToPanel, dateFromPanel, dateFilterCheckBox = new CheckBox { Dock = DockStyle.Left, Text = "Date filter" } });
+        optionsPanel.Controls.AddRange(new Control[] { datePanel, overwriteCheckBox = new CheckBox { Dock = DockStyle.Top, Text = "Overwrite" }, optionsLabel = new Label { Dock = DockStyle.Left, Text = "Options:", Width = 60 } });
+        statusPanel = new Panel { Dock = DockStyle.Bottom, Height = 5 * 18 };
+        statusPanel.Controls.AddRange(new Control[] { resultLabel = new Label { Dock = DockStyle.Top }, fileLabel = new Label { Dock = DockStyle.Top, AutoEllipsis = true }, elapsedLabel = new Label { Dock = DockStyle.Top }, countLabel = new Label { Dock = DockStyle.Top }, statusLabel = new Label { Dock = DockStyle.Top, Text = "Ready" } });
+        progressBarPanel = new Panel { Dock = DockStyle.Fill };
+        progressBarPanel.Controls.Add(exportProgressBar = new ProgressBar { Dock = DockStyle.Fill });
+        progressPanel = new Panel { Dock = DockStyle.Bottom, Height = 22 };
+        progressPanel.Controls.Add(progressBarPanel);
+        Controls.AddRange(new Control[] { treePanel, optionsPanel, outputPanel, progressPanel, statusPanel, headerPanel });
+        exportWorker = new BackgroundWorker { WorkerReportsProgress = true };
+        exportWorker.DoWork += ExportWork;
+        exportWorker.ProgressChanged += (s, e) =>
+        {
+            exportProgressBar.Value = e.ProgressPercentage;
+            countLabel.Text = $"{processedCount} files written";
+            elapsedLabel.Text = $"Elapsed: {(DateTime.Now - startTime).TotalSeconds:0.0} s";
+            fileLabel.Text = (string)e.UserState;
+        };
+        exportWorker.RunWorkerCompleted += (s, e) =>
+        {
+            isRunning = false;
+            exportButton.Enabled = true;
+            statusLabel.Text = e.Error == null ? "Finished" : "Failed";
+            resultLabel.Text = e.Error?.Message ?? $"{processedCount} written, {e.Result} skipped to {OutputPath}";
+        };
+    }
+
+    private void StartExport()
+    {
+        if (isRunning) return;
+        if (string.IsNullOrWhiteSpace(OutputPath))
+        {
+            MessageBox.Show(this, "Choose an output folder.", AppTitle);
+            return;
+        }
+        var nodes = fileTreeView.Nodes.Cast<TreeNode>();
+        ExcludedFiles = nodes.Where(n => !n.Checked).Select(n => n.Text).ToList();
+        selectedFiles = nodes.Where(n => n.Checked).Select(n => n.Text).ToList();
+        var items = mergeEngine.Report.Items.Where(i => selectedFiles.Contains(i.Name) && (!dateFilterCheckBox.Checked || i.LastWriteTime >= fromDatePicker.Value.Date && i.LastWriteTime < toDatePicker.Value.Date.AddDays(1))).ToList();
+        isRunning = true;
+        exportButton.Enabled = false;
+        startTime = DateTime.Now;
+        processedCount = 0;
+        statusLabel.Text = "Exporting";
+        exportWorker.RunWorkerAsync(new object[] { items, overwriteCheckBox.Checked });
+    }
+
+    private void ExportWork(object sender, DoWorkEventArgs e)
+    {
+        var args = (object[])e.Argument;
+        var items = (List<MergeItem>)args[0];
+        int skipped = 0;
+        Directory.CreateDirectory(OutputPath);
+        for (int i = 0; i < items.Count; i++)
+        {
+            if (!(bool)args[1] && File.Exists(Path.Combine(OutputPath, items[i].Name))) skipped++;
+            else for (int attempt = 1; ; attempt++)
+            {
+                try
+                {
+                    mergeEngine.Write(items[i], OutputPath);
+                    processedCount++;
+                    break;
+                }
+                catch (IOException) when (attempt < RetryCount)
+                {
+                }
+            }
+            if ((i + 1) % BatchSize == 0 || i == items.Count - 1) exportWorker.ReportProgress((i + 1) * 100 / items.Count, items[i].Name);
+        }
+        e.Result = skipped;
+    }
 }

@@ -6,10 +6,12 @@
  * the main form and the path dialog. ScanProgress carries a file list and counts, and FileDetails
  * describes one file by path, line, size, depth and hash.
  */
+using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
 using System.IO;
+using System.Linq;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
 using WindowsFormsAppConverter.Properties;
@@ -106,6 +108,260 @@ public class MainForm : Form
     public WebBrowser previewBrowser;
     private ProgressBar mergeProgressBar;
     private Panel progressPanel;
+    private readonly MergeEngine mergeEngine = new MergeEngine();
+    private ProgressForm progressForm;
+
+    public MainForm()
+    {
+        instance = this;
+        components = new Container();
+        Text = AppInfo.Title;
+        Icon = Icon.FromHandle(AppResources.IconImage.GetHicon());
+        ClientSize = new Size(900, 600);
+        StartPosition = FormStartPosition.CenterScreen;
+        PathSelectionForm.DefaultFilter = MergeParser.Filter;
+        pathPicker = new PathSelectionForm();
+        headerPanel = new Panel { Dock = DockStyle.Top, Height = 36, BackColor = Color.SteelBlue };
+        headerPanel.Controls.Add(new Label { Dock = DockStyle.Fill, Text = AppInfo.Title, ForeColor = Color.White, Font = new Font(Font.FontFamily, 12, FontStyle.Bold), TextAlign = ContentAlignment.MiddleLeft });
+
+        sourceTreeView = new TreeView { Dock = DockStyle.Fill, CheckBoxes = true, ShowNodeToolTips = true };
+        progressTracker = new ProgressTracker { Dock = DockStyle.Fill };
+        trackerPanel = Fill(progressTracker);
+        trackerPanel.Dock = DockStyle.Bottom;
+        trackerPanel.Height = 26;
+        sourcePanel = Fill(sourceTreeView, trackerPanel);
+        targetTreeView = new TreeView { Dock = DockStyle.Fill, HideSelection = false };
+        targetPanel = Fill(targetTreeView);
+
+        titlePanel = Row(null, out _, out titleLabel);
+        titleLabel.Font = new Font(Font, FontStyle.Bold);
+        pathPanel = Row("Path:", out pathCaptionLabel, out pathLabel);
+        countPanel = Row("Files:", out countCaptionLabel, out countLabel);
+        timePanel = Row(null, out _, out _);
+        timePanel.Controls.Add(timeInnerPanel = Row("Finished:", out timeCaptionLabel, out timeLabel));
+        versionPanel = Row("Revision:", out versionCaptionLabel, out versionLabel);
+        sizePanel = Row(null, out _, out _);
+        sizePanel.Controls.Add(sizeInnerPanel = Row("Size:", out sizeCaptionLabel, out sizeLabel));
+        elapsedPanel = Row("Elapsed:", out elapsedCaptionLabel, out elapsedLabel);
+        statusPanel = new Panel { Dock = DockStyle.Top, Height = 7 * 22 };
+        statusPanel.Controls.AddRange(new Control[] { elapsedPanel, sizePanel, versionPanel, timePanel, countPanel, pathPanel, titlePanel });
+        infoFlowPanel = new FlowLayoutPanel { Dock = DockStyle.Fill, AutoScroll = true };
+        infoPanel = Fill(infoFlowPanel, statusPanel);
+
+        addedLegendLabel = new Label { Text = "Added", BackColor = Color.LightGreen, Dock = DockStyle.Fill, TextAlign = ContentAlignment.MiddleCenter };
+        changedLegendLabel = new Label { Text = "Changed", BackColor = Color.Khaki, Dock = DockStyle.Fill, TextAlign = ContentAlignment.MiddleCenter };
+        removedLegendLabel = new Label { Text = "Removed", BackColor = Color.LightPink, Dock = DockStyle.Fill, TextAlign = ContentAlignment.MiddleCenter };
+        legendTable = new TableLayoutPanel { Dock = DockStyle.Fill, ColumnCount = 3 };
+        legendTable.Controls.AddRange(new Control[] { addedLegendLabel, changedLegendLabel, removedLegendLabel });
+        legendPanel = Fill(legendTable);
+        legendPanel.Dock = DockStyle.Top;
+        legendPanel.Height = 28;
+        previewBrowser = new WebBrowser { Dock = DockStyle.Fill };
+        browserContainerPanel = Fill(previewBrowser);
+        browserPanel = Fill(browserContainerPanel);
+        previewPanel = Fill(browserPanel, legendPanel);
+
+        mainTabControl = new TabControl { Dock = DockStyle.Fill };
+        mainTabControl.TabPages.AddRange(new[] { sourceTabPage = new TabPage("Sources"), targetTabPage = new TabPage("Targets"), resultTabPage = new TabPage("Result"), previewTabPage = new TabPage("Preview") });
+        sourceTabPage.Controls.Add(sourcePanel);
+        targetTabPage.Controls.Add(targetPanel);
+        resultTabPage.Controls.Add(infoPanel);
+        previewTabPage.Controls.Add(previewPanel);
+        contentPanel = Fill(mainTabControl);
+        mergeProgressBar = new ProgressBar { Dock = DockStyle.Fill };
+        progressPanel = Fill(mergeProgressBar);
+        footerPanel = new Panel { Dock = DockStyle.Bottom, Height = 22 };
+        footerPanel.Controls.Add(progressPanel);
+        var menu = new MenuStrip();
+        menu.Items.Add("Open...", null, (s, e) => OpenSources());
+        menu.Items.Add("Merge", null, (s, e) => StartMerge());
+        menu.Items.Add("Export...", null, (s, e) => ShowModal(new ExportOptionsForm(mergeEngine)));
+        menu.Items.Add("Report...", null, (s, e) => ShowModal(new OptionsForm(mergeEngine.Report)));
+        menu.Items.Add("About...", null, (s, e) => ShowModal(new AboutForm()));
+        menu.Items.Add("Exit", null, (s, e) => Close());
+        MainMenuStrip = menu;
+        Controls.AddRange(new Control[] { contentPanel, footerPanel, headerPanel, menu });
+
+        scanWorker = new BackgroundWorker { WorkerReportsProgress = true };
+        scanWorker.DoWork += ScanWork;
+        scanWorker.ProgressChanged += (s, e) =>
+        {
+            var scan = (ScanProgress)e.UserState;
+            processedCount = scan.ProcessedCount;
+            totalCount = scan.FileCount;
+            progressTracker.Report(processedCount, totalCount, scan.FailedCount);
+            if (progressForm != null) progressForm.progressBar.Value = e.ProgressPercentage;
+        };
+        scanWorker.RunWorkerCompleted += ScanDone;
+        mergeWorker = new BackgroundWorker { WorkerReportsProgress = true };
+        mergeWorker.DoWork += (s, e) => e.Result = mergeEngine.Merge((List<SourceFile>)e.Argument, string.Join(";", pendingPaths), mergeWorker.ReportProgress);
+        mergeWorker.ProgressChanged += (s, e) => mergeProgressBar.Value = e.ProgressPercentage;
+        mergeWorker.RunWorkerCompleted += MergeDone;
+        fileWatcher = new FileSystemWatcher { IncludeSubdirectories = true, SynchronizingObject = this };
+        FileSystemEventHandler changed = (s, e) =>
+        {
+            if (MergeParser.IsSupported(e.FullPath)) StartScan();
+        };
+        fileWatcher.Created += changed;
+        fileWatcher.Changed += changed;
+        fileWatcher.Deleted += changed;
+        fileWatcher.Renamed += (s, e) => changed(s, e);
+        sourceTreeView.AfterCheck += (s, e) =>
+        {
+            if (e.Action == TreeViewAction.Unknown || e.Node.Checked) return;
+            ExcludedPaths.AddRange(e.Node.Nodes.Count > 0 ? e.Node.Nodes.Cast<TreeNode>().Select(n => n.Text) : new[] { e.Node.Text });
+            StartScan();
+        };
+        targetTreeView.AfterSelect += (s, e) =>
+        {
+            if (!(e.Node.Tag is MergeItem item)) return;
+            previewBrowser.DocumentText = item.Html.Length > MaxPreviewLength ? item.Html.Substring(0, MaxPreviewLength) : item.Html;
+        };
+    }
+
+    private static Panel Fill(params Control[] controls)
+    {
+        var panel = new Panel { Dock = DockStyle.Fill };
+        panel.Controls.AddRange(controls);
+        return panel;
+    }
+
+    private static Panel Row(string caption, out Label captionLabel, out Label valueLabel)
+    {
+        var row = new Panel { Dock = DockStyle.Top, Height = 22 };
+        row.Controls.Add(valueLabel = new Label { Dock = DockStyle.Fill, AutoEllipsis = true });
+        if (caption != null) row.Controls.Add(captionLabel = new Label { Dock = DockStyle.Left, Width = 90, Text = caption });
+        else captionLabel = null;
+        return row;
+    }
+
+    private void ShowModal(Form dialog)
+    {
+        using (dialog) dialog.ShowDialog(this);
+    }
+
+    private void OpenSources()
+    {
+        if (pathPicker.ShowDialog(this) != DialogResult.OK) return;
+        pendingPaths = pathPicker.SelectedPaths;
+        ExcludedPaths.Clear();
+        fileWatcher.EnableRaisingEvents = false;
+        if (Directory.Exists(pathPicker.SelectedPath))
+        {
+            fileWatcher.Path = pathPicker.SelectedPath;
+            fileWatcher.EnableRaisingEvents = true;
+        }
+        StartScan();
+    }
+
+    private void StartScan()
+    {
+        if (scanWorker.IsBusy || pendingPaths == null) return;
+        SetThreadExecutionState(ExecutionContinuous | ExecutionSystemRequired);
+        progressForm = new ProgressForm("Scanning " + string.Join(";", pendingPaths));
+        progressForm.Show(this);
+        scanWorker.RunWorkerAsync(new List<string>(pendingPaths));
+    }
+
+    private void ScanWork(object sender, DoWorkEventArgs e)
+    {
+        var excluded = new HashSet<string>(ExcludedPaths);
+        var found = new List<Tuple<string, string>>();
+        foreach (var path in (List<string>)e.Argument)
+        {
+            bool folder = Directory.Exists(path);
+            string root = (folder ? path : Path.GetDirectoryName(path)).TrimEnd('/', '\\');
+            var files = folder ? Directory.GetFiles(path, "*", SearchOption.AllDirectories) : new[] { path };
+            found.AddRange(files.Where(f => MergeParser.IsSupported(f) && !excluded.Contains(f)).Select(f => Tuple.Create(root, f)));
+        }
+        var scan = new ScanProgress { Files = new List<SourceFile>(), FileCount = found.Count };
+        foreach (var (root, file) in found)
+        {
+            try
+            {
+                string text = MergeParser.Read(file);
+                var details = new FileDetails { Path = file, LineNumber = MergeParser.Lines(text).Length, Size = (int)new FileInfo(file).Length, Hash = MergeParser.Hash(text) };
+                details.Depth = Path.GetDirectoryName(file).Substring(root.Length).Split(new[] { '/', '\\' }, StringSplitOptions.RemoveEmptyEntries).Length;
+                scan.Files.Add(new SourceFile { Path = file, Name = Path.GetFileName(file), LastWriteTime = File.GetLastWriteTime(file), Details = details.ToString() });
+            }
+            catch (Exception ex) when (ex is IOException || ex is UnauthorizedAccessException)
+            {
+                scan.FailedCount++;
+            }
+            scan.ProcessedCount++;
+            scanWorker.ReportProgress(scan.ProcessedCount * 100 / scan.FileCount, scan);
+        }
+        e.Result = scan;
+    }
+
+    private void ScanDone(object sender, RunWorkerCompletedEventArgs e)
+    {
+        SetThreadExecutionState(ExecutionContinuous);
+        progressForm.Close();
+        progressForm = null;
+        if (e.Error != null)
+        {
+            MessageBox.Show(this, e.Error.Message, AppInfo.Title);
+            return;
+        }
+        var scan = (ScanProgress)e.Result;
+        progressTracker.Report(scan.ProcessedCount, scan.FileCount, scan.FailedCount);
+        StatusText = $"{scan.Files.Count} files scanned, {scan.FailedCount} failed";
+        lock (syncRoot)
+        {
+            sourceFiles = scan.Files;
+            filesByName.Clear();
+            foreach (var file in sourceFiles)
+            {
+                if (!filesByName.TryGetValue(file.Name, out var list)) filesByName[file.Name] = list = new List<SourceFile>();
+                list.Add(file);
+            }
+        }
+        sourceTreeView.BeginUpdate();
+        sourceTreeView.Nodes.Clear();
+        foreach (var pair in filesByName)
+        {
+            var node = sourceTreeView.Nodes.Add(pair.Key);
+            node.Checked = true;
+            node.Nodes.AddRange(pair.Value.Select(f => new TreeNode(f.Path) { ToolTipText = f.Details, Checked = true }).ToArray());
+        }
+        sourceTreeView.ExpandAll();
+        sourceTreeView.EndUpdate();
+        StartMerge();
+    }
+
+    private void StartMerge()
+    {
+        if (mergeWorker.IsBusy || sourceFiles.Count == 0) return;
+        SetThreadExecutionState(ExecutionContinuous | ExecutionSystemRequired);
+        lock (syncRoot) mergeWorker.RunWorkerAsync(new List<SourceFile>(sourceFiles));
+    }
+
+    private void MergeDone(object sender, RunWorkerCompletedEventArgs e)
+    {
+        SetThreadExecutionState(ExecutionContinuous);
+        if (e.Error != null)
+        {
+            MessageBox.Show(this, e.Error.Message, AppInfo.Title);
+            return;
+        }
+        var report = (MergeReport)e.Result;
+        StatusText = titleLabel.Text = report.Status;
+        pathLabel.Text = report.SourcePath;
+        countLabel.Text = $"{report.MergedFiles} of {report.TotalFiles} merged into {report.Items.Count} items, {report.ChangeCount} changes, {report.SkippedFiles} skipped, {report.DuplicateCount} duplicates, {report.ErrorCount} errors";
+        timeLabel.Text = report.EndTime.ToString();
+        versionLabel.Text = report.Revision.ToString();
+        sizeLabel.Text = report.LineCount + " lines";
+        elapsedLabel.Text = $"{(report.EndTime - report.StartTime)?.TotalSeconds:0.00} s";
+        targetTreeView.Nodes.Clear();
+        infoFlowPanel.Controls.Clear();
+        foreach (var item in report.Items)
+        {
+            targetTreeView.Nodes.Add(new TreeNode(item.Name) { Tag = item });
+            infoFlowPanel.Controls.Add(new PropertyPanel { Caption = item.Name, Subtitle = string.Join(", ", item.Sources), Description = $"{item.Added} added, {item.Changed} changed, {item.Removed} removed", Footer = item.LastWriteTime.ToString() });
+        }
+        mergeProgressBar.Value = 100;
+    }
 
     private sealed class ScanProgress
     {
@@ -133,6 +389,8 @@ public class MainForm : Form
         public int Size { get => size; set => size = value; }
         public int Depth { get => depth; set => depth = value; }
         public string Hash { get => hash; set => hash = value; }
+
+        public override string ToString() => $"{Path}\nLines: {LineNumber}\nSize: {Size} bytes\nDepth: {Depth}\nHash: {Hash}";
     }
 }
 
@@ -144,4 +402,13 @@ public static class AppInfo
     public static string Title { get; set; } = "";
     private const string ProductName = "TalbeBex ICS Merge Tool";
     private static string versionText;
+
+    static AppInfo()
+    {
+        versionText = typeof(AppInfo).Assembly.GetName().Version.ToString();
+        Title = ProductName + " " + versionText;
+    }
+
+    public static string Product => ProductName;
+    public static string Version => versionText;
 }

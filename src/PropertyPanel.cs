@@ -2,21 +2,23 @@
  * A user control that shows designer-editable text through eleven string properties, each backed
  * by a field that starts empty. Caption, subtitle, description and footer labels sit inside a
  * content panel. The Category attribute groups the properties under one heading in the designer's
- * property grid. Setting a property only stores the string, and nothing here copies it to a label.
+ * property grid. Caption, subtitle, description and footer are shown in their labels as they are
+ * set, and the panel becomes the current one when it is shown.
  */
 using System;
 using System.ComponentModel;
+using System.Drawing;
 using System.Windows.Forms;
 using TreeksLicensingLibrary2.EasyIntegration;
 
 public class PropertyPanel : UserControl
 {
     [Category("Custom Props")]
-    public string Caption { get => caption; set => caption = value; }
+    public string Caption { get => caption; set => captionLabel.Text = caption = value; }
     [Category("Custom Props")]
-    public string Subtitle { get => subtitle; set => subtitle = value; }
+    public string Subtitle { get => subtitle; set => subtitleLabel.Text = subtitle = value; }
     [Category("Custom Props")]
-    public string Description { get => description; set => description = value; }
+    public string Description { get => description; set => descriptionLabel.Text = description = value; }
     [Category("Custom Props")]
     public string Author { get => author; set => author = value; }
     [Category("Custom Props")]
@@ -24,7 +26,7 @@ public class PropertyPanel : UserControl
     [Category("Custom Props")]
     public string Notes { get => notes; set => notes = value; }
     [Category("Custom Props")]
-    public string Footer { get => footer; set => footer = value; }
+    public string Footer { get => footer; set => footerLabel.Text = footer = value; }
     [Category("Custom Props")]
     public string Prefix { get => prefix; set => prefix = value; }
     [Category("Custom Props")]
@@ -58,4 +60,25 @@ public class PropertyPanel : UserControl
     private Label subtitleLabel;
     private Label descriptionLabel;
     private Label footerLabel;
+
+    public PropertyPanel()
+    {
+        components = new Container();
+        Size = new Size(240, 100);
+        BorderStyle = BorderStyle.FixedSingle;
+        Margin = new Padding(6);
+        captionLabel = new Label { Dock = DockStyle.Top, Height = 20, Font = new Font(Font, FontStyle.Bold) };
+        subtitleLabel = new Label { Dock = DockStyle.Top, Height = 32 };
+        descriptionLabel = new Label { Dock = DockStyle.Top, Height = 20 };
+        footerLabel = new Label { Dock = DockStyle.Bottom, Height = 18, ForeColor = Color.Gray };
+        contentPanel = new Panel { Dock = DockStyle.Fill, Padding = new Padding(4) };
+        contentPanel.Controls.AddRange(new Control[] { footerLabel, descriptionLabel, subtitleLabel, captionLabel });
+        Controls.Add(contentPanel);
+    }
+
+    protected override void OnLoad(EventArgs e)
+    {
+        current = this;
+        base.OnLoad(e);
+    }
 }

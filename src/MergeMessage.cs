@@ -1,0 +1,9 @@
+/*
+ * One error or warning of a merge run: its severity, the file it concerns and its text.
+ */
+public sealed class MergeMessage
+{
+    public string Severity { get; set; }
+    public string Path { get; set; }
+    public string Text { get; set; }
+}
