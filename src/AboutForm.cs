@@ -34,30 +34,26 @@ public class AboutForm : Form
         components = new Container();
         Text = "About";
         ClientSize = new Size(420, 300);
-        StartPosition = FormStartPosition.CenterParent;
-        headerPanel = new Panel { Dock = DockStyle.Top, Height = 56 };
-        headerPanel.Controls.AddRange(new Control[] { titleLabel = new Label { Dock = DockStyle.Fill, Text = AppInfo.Title, Font = new Font(Font, FontStyle.Bold), TextAlign = ContentAlignment.MiddleLeft }, logoPictureBox = new PictureBox { Dock = DockStyle.Left, Width = 56, Image = AppResources.LogoImage, SizeMode = PictureBoxSizeMode.CenterImage } });
         var copyright = (AssemblyCopyrightAttribute)Attribute.GetCustomAttribute(typeof(AboutForm).Assembly, typeof(AssemblyCopyrightAttribute));
-        mainPanel = new Panel { Dock = DockStyle.Fill, Padding = new Padding(8) };
-        Row("Website:", "-", out websiteCaptionLabel, out websiteLabel);
-        Row("Copyright:", copyright?.Copyright, out copyrightCaptionLabel, out copyrightLabel);
-        Row("Machine:", Environment.MachineName, out machineCaptionLabel, out machineLabel);
-        Row("Expires:", "-", out expiryCaptionLabel, out expiryLabel);
-        Row("Owner:", "-", out ownerCaptionLabel, out ownerLabel);
-        Row("Licence:", LicenseState.IsLicensed ? "Licensed" : "Not licensed", out licenseCaptionLabel, out licenseLabel);
-        Row("Version:", AppInfo.Version, out versionCaptionLabel, out versionLabel);
+        mainPanel = new TableLayoutPanel { Dock = DockStyle.Fill, ColumnCount = 2 };
+        mainPanel.Controls.Add(logoPictureBox = new PictureBox { Image = AppResources.LogoImage, Height = 50 });
+        mainPanel.Controls.Add(new Label());
         Row("Product:", AppInfo.Product, out productCaptionLabel, out productNameLabel);
-        var okButton = new Button { Dock = DockStyle.Right, Text = "OK", DialogResult = DialogResult.OK };
-        footerPanel = new Panel { Dock = DockStyle.Bottom, Height = 28 };
-        footerPanel.Controls.Add(okButton);
-        Controls.AddRange(new Control[] { mainPanel, footerPanel, headerPanel });
+        Row("Version:", AppInfo.Version, out versionCaptionLabel, out versionLabel);
+        Row("Licence:", LicenseState.IsLicensed ? "Licensed" : "Not licensed", out licenseCaptionLabel, out licenseLabel);
+        Row("Owner:", "-", out ownerCaptionLabel, out ownerLabel);
+        Row("Expires:", "-", out expiryCaptionLabel, out expiryLabel);
+        Row("Machine:", Environment.MachineName, out machineCaptionLabel, out machineLabel);
+        Row("Copyright:", copyright?.Copyright, out copyrightCaptionLabel, out copyrightLabel);
+        Row("Website:", "-", out websiteCaptionLabel, out websiteLabel);
+        var okButton = new Button { Text = "OK", DialogResult = DialogResult.OK };
+        mainPanel.Controls.Add(okButton);
         AcceptButton = okButton;
+        Controls.Add(mainPanel);
     }
 
     private void Row(string caption, string value, out Label captionLabel, out Label valueLabel)
     {
-        var row = new Panel { Dock = DockStyle.Top, Height = 22 };
-        row.Controls.AddRange(new Control[] { valueLabel = new Label { Dock = DockStyle.Fill, Text = value }, captionLabel = new Label { Dock = DockStyle.Left, Width = 80, Text = caption } });
-        mainPanel.Controls.Add(row);
+        mainPanel.Controls.AddRange(new Control[] { captionLabel = new Label { Text = caption }, valueLabel = new Label { Text = value, AutoSize = true } });
     }
 }

@@ -65,17 +65,13 @@ public class ExportOptionsForm : Form
         mergeEngine = engine;
         components = new Container();
         Text = "Export";
-        ClientSize = new Size(560, 480);
-        StartPosition = FormStartPosition.CenterParent;
-        headerPanel = new Panel { Dock = DockStyle.Top, Height = 44 };
-        headerPanel.Controls.Add(subtitleLabel = new Label { Dock = DockStyle.Top, Text = "Checked items are written into the output folder." });
-        headerPanel.Controls.Add(titleLabel = new Label { Dock = DockStyle.Top, Text = "Export merged files", Font = new Font(Font, FontStyle.Bold) });
+        ClientSize = new Size(560, 420);
         fileTreeView = new TreeView { Dock = DockStyle.Fill, CheckBoxes = true };
         foreach (var item in engine.Report.Items) fileTreeView.Nodes.Add(new TreeNode(item.Name) { Tag = item, Checked = true });
-        treePanel = new Panel { Dock = DockStyle.Fill };
-        treePanel.Controls.Add(fileTreeView);
-        outputPanel = new Panel { Dock = DockStyle.Top, Height = 26 };
-        outputPanel.Controls.AddRange(new Control[] { outputTextBox = new TextBox { Dock = DockStyle.Fill }, browseButton = new Button { Dock = DockStyle.Right, Text = "..." }, exportButton = new Button { Dock = DockStyle.Right, Text = "Export" } });
+        outputPanel = new FlowLayoutPanel { Dock = DockStyle.Top, Height = 90 };
+        outputPanel.Controls.AddRange(new Control[] { outputTextBox = new TextBox { Width = 360 }, browseButton = new Button { Text = "..." }, exportButton = new Button { Text = "Export" },
+            overwriteCheckBox = new CheckBox { Text = "Overwrite" }, dateFilterCheckBox = new CheckBox { Text = "Date filter" },
+            fromDatePicker = new DateTimePicker { Value = DateTime.Today.AddYears(-1) }, toDatePicker = new DateTimePicker() });
         outputTextBox.TextChanged += (s, e) => OutputPath = outputTextBox.Text;
         browseButton.Click += (s, e) =>
         {
@@ -83,21 +79,9 @@ public class ExportOptionsForm : Form
                 if (dialog.ShowDialog(this) == DialogResult.OK) outputTextBox.Text = dialog.SelectedPath;
         };
         exportButton.Click += (s, e) => StartExport();
-        dateFromPanel = new Panel { Dock = DockStyle.Left, Width = 200 };
-        dateFromPanel.Controls.AddRange(new Control[] { fromDatePicker = new DateTimePicker { Dock = DockStyle.Fill, Value = DateTime.Today.AddYears(-1) }, fromLabel = new Label { Dock = DockStyle.Left, Width = 40, Text = "From" } });
-        dateToPanel = new Panel { Dock = DockStyle.Left, Width = 200 };
-        dateToPanel.Controls.AddRange(new Control[] { toDatePicker = new DateTimePicker { Dock = DockStyle.Fill }, toLabel = new Label { Dock = DockStyle.Left, Width = 40, Text = "To" } });
-        optionsPanel = new Panel { Dock = DockStyle.Top, Height = 50 };
-        var datePanel = new Panel { Dock = DockStyle.Top, Height = 24 };
-        datePanel.Controls.AddRange(new Control[] { dateToPanel, dateFromPanel, dateFilterCheckBox = new CheckBox { Dock = DockStyle.Left, Text = "Date filter" } });
-        optionsPanel.Controls.AddRange(new Control[] { datePanel, overwriteCheckBox = new CheckBox { Dock = DockStyle.Top, Text = "Overwrite" }, optionsLabel = new Label { Dock = DockStyle.Left, Text = "Options:", Width = 60 } });
-        statusPanel = new Panel { Dock = DockStyle.Bottom, Height = 5 * 18 };
-        statusPanel.Controls.AddRange(new Control[] { resultLabel = new Label { Dock = DockStyle.Top }, fileLabel = new Label { Dock = DockStyle.Top, AutoEllipsis = true }, elapsedLabel = new Label { Dock = DockStyle.Top }, countLabel = new Label { Dock = DockStyle.Top }, statusLabel = new Label { Dock = DockStyle.Top, Text = "Ready" } });
-        progressBarPanel = new Panel { Dock = DockStyle.Fill };
-        progressBarPanel.Controls.Add(exportProgressBar = new ProgressBar { Dock = DockStyle.Fill });
-        progressPanel = new Panel { Dock = DockStyle.Bottom, Height = 22 };
-        progressPanel.Controls.Add(progressBarPanel);
-        Controls.AddRange(new Control[] { treePanel, optionsPanel, outputPanel, progressPanel, statusPanel, headerPanel });
+        statusPanel = new FlowLayoutPanel { Dock = DockStyle.Bottom, Height = 90, FlowDirection = FlowDirection.TopDown };
+        statusPanel.Controls.AddRange(new Control[] { statusLabel = new Label { Text = "Ready" }, countLabel = new Label(), elapsedLabel = new Label(), fileLabel = new Label { Width = 540 }, resultLabel = new Label { Width = 540 } });
+        Controls.AddRange(new Control[] { fileTreeView, outputPanel, exportProgressBar = new ProgressBar { Dock = DockStyle.Bottom }, statusPanel });
         exportWorker = new BackgroundWorker { WorkerReportsProgress = true };
         exportWorker.DoWork += ExportWork;
         exportWorker.ProgressChanged += (s, e) =>

@@ -118,60 +118,32 @@ public class MainForm : Form
         Text = AppInfo.Title;
         Icon = Icon.FromHandle(AppResources.IconImage.GetHicon());
         ClientSize = new Size(900, 600);
-        StartPosition = FormStartPosition.CenterScreen;
         PathSelectionForm.DefaultFilter = MergeParser.Filter;
         pathPicker = new PathSelectionForm();
-        headerPanel = new Panel { Dock = DockStyle.Top, Height = 36, BackColor = Color.SteelBlue };
-        headerPanel.Controls.Add(new Label { Dock = DockStyle.Fill, Text = AppInfo.Title, ForeColor = Color.White, Font = new Font(Font.FontFamily, 12, FontStyle.Bold), TextAlign = ContentAlignment.MiddleLeft });
-
+        headerPanel = Fill(new Label { Dock = DockStyle.Fill, Text = AppInfo.Title, Font = new Font(Font, FontStyle.Bold) });
+        headerPanel.Dock = DockStyle.Top;
         sourceTreeView = new TreeView { Dock = DockStyle.Fill, CheckBoxes = true, ShowNodeToolTips = true };
-        progressTracker = new ProgressTracker { Dock = DockStyle.Fill };
-        trackerPanel = Fill(progressTracker);
+        trackerPanel = Fill(progressTracker = new ProgressTracker { Dock = DockStyle.Fill });
         trackerPanel.Dock = DockStyle.Bottom;
-        trackerPanel.Height = 26;
         sourcePanel = Fill(sourceTreeView, trackerPanel);
-        targetTreeView = new TreeView { Dock = DockStyle.Fill, HideSelection = false };
-        targetPanel = Fill(targetTreeView);
-
-        titlePanel = Row(null, out _, out titleLabel);
-        titleLabel.Font = new Font(Font, FontStyle.Bold);
-        pathPanel = Row("Path:", out pathCaptionLabel, out pathLabel);
-        countPanel = Row("Files:", out countCaptionLabel, out countLabel);
-        timePanel = Row(null, out _, out _);
-        timePanel.Controls.Add(timeInnerPanel = Row("Finished:", out timeCaptionLabel, out timeLabel));
-        versionPanel = Row("Revision:", out versionCaptionLabel, out versionLabel);
-        sizePanel = Row(null, out _, out _);
-        sizePanel.Controls.Add(sizeInnerPanel = Row("Size:", out sizeCaptionLabel, out sizeLabel));
-        elapsedPanel = Row("Elapsed:", out elapsedCaptionLabel, out elapsedLabel);
-        statusPanel = new Panel { Dock = DockStyle.Top, Height = 7 * 22 };
-        statusPanel.Controls.AddRange(new Control[] { elapsedPanel, sizePanel, versionPanel, timePanel, countPanel, pathPanel, titlePanel });
-        infoFlowPanel = new FlowLayoutPanel { Dock = DockStyle.Fill, AutoScroll = true };
-        infoPanel = Fill(infoFlowPanel, statusPanel);
-
-        addedLegendLabel = new Label { Text = "Added", BackColor = Color.LightGreen, Dock = DockStyle.Fill, TextAlign = ContentAlignment.MiddleCenter };
-        changedLegendLabel = new Label { Text = "Changed", BackColor = Color.Khaki, Dock = DockStyle.Fill, TextAlign = ContentAlignment.MiddleCenter };
-        removedLegendLabel = new Label { Text = "Removed", BackColor = Color.LightPink, Dock = DockStyle.Fill, TextAlign = ContentAlignment.MiddleCenter };
-        legendTable = new TableLayoutPanel { Dock = DockStyle.Fill, ColumnCount = 3 };
-        legendTable.Controls.AddRange(new Control[] { addedLegendLabel, changedLegendLabel, removedLegendLabel });
-        legendPanel = Fill(legendTable);
+        targetPanel = Fill(targetTreeView = new TreeView { Dock = DockStyle.Fill, HideSelection = false });
+        statusPanel = new Panel { Dock = DockStyle.Top, Height = 168 };
+        statusPanel.Controls.AddRange(new Control[] { elapsedPanel = Row("Elapsed:", out elapsedCaptionLabel, out elapsedLabel), sizePanel = Row("Lines:", out sizeCaptionLabel, out sizeLabel),
+            versionPanel = Row("Revision:", out versionCaptionLabel, out versionLabel), timePanel = Row("Finished:", out timeCaptionLabel, out timeLabel),
+            countPanel = Row("Files:", out countCaptionLabel, out countLabel), pathPanel = Row("Path:", out pathCaptionLabel, out pathLabel), titlePanel = Row("Status:", out _, out titleLabel) });
+        infoPanel = Fill(infoFlowPanel = new FlowLayoutPanel { Dock = DockStyle.Fill, AutoScroll = true }, statusPanel);
+        legendTable = new TableLayoutPanel { Dock = DockStyle.Top, ColumnCount = 3, Height = 24 };
+        legendTable.Controls.AddRange(new Control[] { addedLegendLabel = new Label { Text = "Added", BackColor = Color.LightGreen }, changedLegendLabel = new Label { Text = "Changed", BackColor = Color.Khaki }, removedLegendLabel = new Label { Text = "Removed", BackColor = Color.LightPink } });
+        previewPanel = Fill(previewBrowser = new WebBrowser { Dock = DockStyle.Fill }, legendPanel = Fill(legendTable));
         legendPanel.Dock = DockStyle.Top;
-        legendPanel.Height = 28;
-        previewBrowser = new WebBrowser { Dock = DockStyle.Fill };
-        browserContainerPanel = Fill(previewBrowser);
-        browserPanel = Fill(browserContainerPanel);
-        previewPanel = Fill(browserPanel, legendPanel);
-
         mainTabControl = new TabControl { Dock = DockStyle.Fill };
         mainTabControl.TabPages.AddRange(new[] { sourceTabPage = new TabPage("Sources"), targetTabPage = new TabPage("Targets"), resultTabPage = new TabPage("Result"), previewTabPage = new TabPage("Preview") });
         sourceTabPage.Controls.Add(sourcePanel);
         targetTabPage.Controls.Add(targetPanel);
         resultTabPage.Controls.Add(infoPanel);
         previewTabPage.Controls.Add(previewPanel);
-        contentPanel = Fill(mainTabControl);
-        mergeProgressBar = new ProgressBar { Dock = DockStyle.Fill };
-        progressPanel = Fill(mergeProgressBar);
-        footerPanel = new Panel { Dock = DockStyle.Bottom, Height = 22 };
-        footerPanel.Controls.Add(progressPanel);
+        footerPanel = progressPanel = Fill(mergeProgressBar = new ProgressBar { Dock = DockStyle.Fill });
+        footerPanel.Dock = DockStyle.Bottom;
         var menu = new MenuStrip();
         menu.Items.Add("Open...", null, (s, e) => OpenSources());
         menu.Items.Add("Merge", null, (s, e) => StartMerge());
@@ -179,18 +151,14 @@ public class MainForm : Form
         menu.Items.Add("Report...", null, (s, e) => ShowModal(new OptionsForm(mergeEngine.Report)));
         menu.Items.Add("About...", null, (s, e) => ShowModal(new AboutForm()));
         menu.Items.Add("Exit", null, (s, e) => Close());
-        MainMenuStrip = menu;
-        Controls.AddRange(new Control[] { contentPanel, footerPanel, headerPanel, menu });
-
+        Controls.AddRange(new Control[] { contentPanel = Fill(mainTabControl), footerPanel, headerPanel, menu });
         scanWorker = new BackgroundWorker { WorkerReportsProgress = true };
         scanWorker.DoWork += ScanWork;
         scanWorker.ProgressChanged += (s, e) =>
         {
             var scan = (ScanProgress)e.UserState;
-            processedCount = scan.ProcessedCount;
-            totalCount = scan.FileCount;
-            progressTracker.Report(processedCount, totalCount, scan.FailedCount);
-            if (progressForm != null) progressForm.progressBar.Value = e.ProgressPercentage;
+            progressTracker.Report(processedCount = scan.ProcessedCount, totalCount = scan.FileCount, scan.FailedCount);
+            progressForm.progressBar.Value = e.ProgressPercentage;
         };
         scanWorker.RunWorkerCompleted += ScanDone;
         mergeWorker = new BackgroundWorker { WorkerReportsProgress = true };
@@ -214,24 +182,22 @@ public class MainForm : Form
         };
         targetTreeView.AfterSelect += (s, e) =>
         {
-            if (!(e.Node.Tag is MergeItem item)) return;
-            previewBrowser.DocumentText = item.Html.Length > MaxPreviewLength ? item.Html.Substring(0, MaxPreviewLength) : item.Html;
+            var html = ((MergeItem)e.Node.Tag).Html;
+            previewBrowser.DocumentText = html.Length > MaxPreviewLength ? html.Substring(0, MaxPreviewLength) : html;
         };
     }
 
     private static Panel Fill(params Control[] controls)
     {
-        var panel = new Panel { Dock = DockStyle.Fill };
+        var panel = new Panel { Dock = DockStyle.Fill, Height = 24 };
         panel.Controls.AddRange(controls);
         return panel;
     }
 
     private static Panel Row(string caption, out Label captionLabel, out Label valueLabel)
     {
-        var row = new Panel { Dock = DockStyle.Top, Height = 22 };
-        row.Controls.Add(valueLabel = new Label { Dock = DockStyle.Fill, AutoEllipsis = true });
-        if (caption != null) row.Controls.Add(captionLabel = new Label { Dock = DockStyle.Left, Width = 90, Text = caption });
-        else captionLabel = null;
+        var row = Fill(valueLabel = new Label { Dock = DockStyle.Fill, AutoEllipsis = true }, captionLabel = new Label { Dock = DockStyle.Left, Text = caption });
+        row.Dock = DockStyle.Top;
         return row;
     }
 
@@ -306,7 +272,6 @@ public class MainForm : Form
         }
         var scan = (ScanProgress)e.Result;
         progressTracker.Report(scan.ProcessedCount, scan.FileCount, scan.FailedCount);
-        StatusText = $"{scan.Files.Count} files scanned, {scan.FailedCount} failed";
         lock (syncRoot)
         {
             sourceFiles = scan.Files;
@@ -317,7 +282,6 @@ public class MainForm : Form
                 list.Add(file);
             }
         }
-        sourceTreeView.BeginUpdate();
         sourceTreeView.Nodes.Clear();
         foreach (var pair in filesByName)
         {
@@ -326,7 +290,6 @@ public class MainForm : Form
             node.Nodes.AddRange(pair.Value.Select(f => new TreeNode(f.Path) { ToolTipText = f.Details, Checked = true }).ToArray());
         }
         sourceTreeView.ExpandAll();
-        sourceTreeView.EndUpdate();
         StartMerge();
     }
 
@@ -348,10 +311,10 @@ public class MainForm : Form
         var report = (MergeReport)e.Result;
         StatusText = titleLabel.Text = report.Status;
         pathLabel.Text = report.SourcePath;
-        countLabel.Text = $"{report.MergedFiles} of {report.TotalFiles} merged into {report.Items.Count} items, {report.ChangeCount} changes, {report.SkippedFiles} skipped, {report.DuplicateCount} duplicates, {report.ErrorCount} errors";
+        countLabel.Text = $"{report.MergedFiles} of {report.TotalFiles} merged, {report.Items.Count} items, {report.ChangeCount} changes, {report.SkippedFiles} skipped, {report.DuplicateCount} duplicates";
         timeLabel.Text = report.EndTime.ToString();
         versionLabel.Text = report.Revision.ToString();
-        sizeLabel.Text = report.LineCount + " lines";
+        sizeLabel.Text = report.LineCount.ToString();
         elapsedLabel.Text = $"{(report.EndTime - report.StartTime)?.TotalSeconds:0.00} s";
         targetTreeView.Nodes.Clear();
         infoFlowPanel.Controls.Clear();

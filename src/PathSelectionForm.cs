@@ -41,54 +41,26 @@ public class PathSelectionForm : Form
     {
         components = new Container();
         Text = "Open";
-        FormBorderStyle = FormBorderStyle.FixedDialog;
-        StartPosition = FormStartPosition.CenterParent;
-        MaximizeBox = MinimizeBox = false;
-        ClientSize = new Size(520, 150);
-        instructionLabel = new Label { Dock = DockStyle.Top, Height = 30, Text = "Choose a folder to scan, or the files to merge (separated by ';')." };
-        folderPanel = Row(folderRadioButton = new RadioButton { Text = "Folder", Checked = true }, folderTextBox = new TextBox(), folderBrowseButton = new Button(), out folderInputPanel);
-        filePanel = Row(fileRadioButton = new RadioButton { Text = "Files" }, fileTextBox = new TextBox(), fileBrowseButton = new Button(), out fileInputPanel);
-        mainPanel = new Panel { Dock = DockStyle.Fill, Padding = new Padding(10) };
-        mainPanel.Controls.AddRange(new Control[] { filePanel, folderPanel, instructionLabel });
-        okButton = new Button { Text = "OK", Dock = DockStyle.Right };
-        var cancelButton = new Button { Text = "Cancel", Dock = DockStyle.Right, DialogResult = DialogResult.Cancel };
-        buttonPanel = new Panel { Dock = DockStyle.Bottom, Height = 34, Padding = new Padding(10, 4, 10, 4) };
-        buttonPanel.Controls.AddRange(new Control[] { okButton, cancelButton });
-        Controls.AddRange(new Control[] { mainPanel, buttonPanel });
+        ClientSize = new Size(520, 130);
+        instructionLabel = new Label { Text = "Choose a folder, or files separated by ';'.", Width = 500 };
+        mainPanel = new FlowLayoutPanel { Dock = DockStyle.Fill };
+        mainPanel.Controls.AddRange(new Control[] { instructionLabel, folderRadioButton = new RadioButton { Text = "Folder", Checked = true }, folderTextBox = new TextBox { Width = 300 }, folderBrowseButton = new Button { Text = "..." },
+            fileRadioButton = new RadioButton { Text = "Files" }, fileTextBox = new TextBox { Width = 300 }, fileBrowseButton = new Button { Text = "..." }, okButton = new Button { Text = "OK" } });
+        Controls.Add(mainPanel);
         AcceptButton = okButton;
-        CancelButton = cancelButton;
         folderBrowseButton.Click += (s, e) =>
         {
             using (var dialog = new FolderBrowserDialog { SelectedPath = DefaultPath })
-            {
                 if (dialog.ShowDialog(this) == DialogResult.OK) folderTextBox.Text = dialog.SelectedPath;
-            }
             folderRadioButton.Checked = true;
         };
         fileBrowseButton.Click += (s, e) =>
         {
             using (var dialog = new OpenFileDialog { Multiselect = true, Filter = DefaultFilter, InitialDirectory = DefaultPath })
-            {
                 if (dialog.ShowDialog(this) == DialogResult.OK) fileTextBox.Text = string.Join(";", dialog.FileNames);
-            }
             fileRadioButton.Checked = true;
         };
         okButton.Click += (s, e) => Confirm();
-    }
-
-    private static Panel Row(RadioButton radio, TextBox box, Button browse, out Panel inputPanel)
-    {
-        radio.Dock = DockStyle.Left;
-        radio.Width = 80;
-        box.Dock = DockStyle.Fill;
-        browse.Text = "...";
-        browse.Dock = DockStyle.Right;
-        browse.Width = 32;
-        inputPanel = new Panel { Dock = DockStyle.Fill };
-        inputPanel.Controls.AddRange(new Control[] { box, browse });
-        var row = new Panel { Dock = DockStyle.Top, Height = 30 };
-        row.Controls.AddRange(new Control[] { inputPanel, radio });
-        return row;
     }
 
     private void Confirm()
@@ -97,7 +69,7 @@ public class PathSelectionForm : Form
         var paths = (folder ? new[] { folderTextBox.Text } : fileTextBox.Text.Split(';')).Select(p => p.Trim()).Where(p => p.Length > 0).ToList();
         if (paths.Count == 0 || !paths.All(p => folder ? Directory.Exists(p) : File.Exists(p)))
         {
-            MessageBox.Show(this, folder ? "Choose an existing folder." : "Choose one or more existing files.", Text);
+            MessageBox.Show(this, "Choose an existing path.", Text);
             return;
         }
         SelectedPaths = paths;

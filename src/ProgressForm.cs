@@ -19,17 +19,7 @@ public class ProgressForm : Form
     {
         components = new Container();
         Text = AppInfo.Title;
-        FormBorderStyle = FormBorderStyle.FixedDialog;
-        StartPosition = FormStartPosition.CenterParent;
-        ControlBox = false;
-        ShowInTaskbar = false;
-        ClientSize = new Size(360, 80);
-        messageLabel = new Label { Dock = DockStyle.Top, Height = 30, Text = message, TextAlign = ContentAlignment.MiddleLeft };
-        progressBar = new ProgressBar { Dock = DockStyle.Fill };
-        progressPanel = new Panel { Dock = DockStyle.Fill, Padding = new Padding(0, 4, 0, 4) };
-        progressPanel.Controls.Add(progressBar);
-        mainPanel = new Panel { Dock = DockStyle.Fill, Padding = new Padding(10) };
-        mainPanel.Controls.AddRange(new Control[] { progressPanel, messageLabel });
-        Controls.Add(mainPanel);
+        ClientSize = new Size(360, 60);
+        Controls.AddRange(new Control[] { progressBar = new ProgressBar { Dock = DockStyle.Bottom }, messageLabel = new Label { Dock = DockStyle.Fill, Text = message } });
     }
 }

@@ -64,15 +64,11 @@ public class PropertyPanel : UserControl
     public PropertyPanel()
     {
         components = new Container();
-        Size = new Size(240, 100);
+        Size = new Size(240, 90);
         BorderStyle = BorderStyle.FixedSingle;
-        Margin = new Padding(6);
-        captionLabel = new Label { Dock = DockStyle.Top, Height = 20, Font = new Font(Font, FontStyle.Bold) };
-        subtitleLabel = new Label { Dock = DockStyle.Top, Height = 32 };
-        descriptionLabel = new Label { Dock = DockStyle.Top, Height = 20 };
-        footerLabel = new Label { Dock = DockStyle.Bottom, Height = 18, ForeColor = Color.Gray };
-        contentPanel = new Panel { Dock = DockStyle.Fill, Padding = new Padding(4) };
-        contentPanel.Controls.AddRange(new Control[] { footerLabel, descriptionLabel, subtitleLabel, captionLabel });
+        contentPanel = new Panel { Dock = DockStyle.Fill };
+        contentPanel.Controls.AddRange(new Control[] { footerLabel = new Label { Dock = DockStyle.Bottom }, descriptionLabel = new Label { Dock = DockStyle.Top },
+            subtitleLabel = new Label { Dock = DockStyle.Top, AutoEllipsis = true }, captionLabel = new Label { Dock = DockStyle.Top, Font = new Font(Font, FontStyle.Bold) } });
         Controls.Add(contentPanel);
     }
 

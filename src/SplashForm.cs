@@ -17,8 +17,6 @@ public class SplashForm : Form
         FormBorderStyle = FormBorderStyle.None;
         StartPosition = FormStartPosition.CenterScreen;
         ClientSize = new Size(320, 200);
-        BackColor = Color.White;
-        ShowInTaskbar = false;
         logoPictureBox = new PictureBox { Dock = DockStyle.Fill, Image = AppResources.LogoImage, SizeMode = PictureBoxSizeMode.CenterImage };
         Controls.Add(logoPictureBox);
         closeTimer = new Timer(components) { Interval = 2000, Enabled = true };
