@@ -31,10 +31,8 @@ public class AboutForm : Form
 
     public AboutForm()
     {
-        components = new Container();
         Text = "About";
         ClientSize = new Size(420, 300);
-        var copyright = (AssemblyCopyrightAttribute)Attribute.GetCustomAttribute(typeof(AboutForm).Assembly, typeof(AssemblyCopyrightAttribute));
         mainPanel = new TableLayoutPanel { Dock = DockStyle.Fill, ColumnCount = 2 };
         mainPanel.Controls.Add(logoPictureBox = new PictureBox { Image = AppResources.LogoImage, Height = 50 });
         mainPanel.Controls.Add(new Label());
@@ -44,7 +42,7 @@ public class AboutForm : Form
         Row("Owner:", "-", out ownerCaptionLabel, out ownerLabel);
         Row("Expires:", "-", out expiryCaptionLabel, out expiryLabel);
         Row("Machine:", Environment.MachineName, out machineCaptionLabel, out machineLabel);
-        Row("Copyright:", copyright?.Copyright, out copyrightCaptionLabel, out copyrightLabel);
+        Row("Copyright:", typeof(AboutForm).Assembly.GetCustomAttribute<AssemblyCopyrightAttribute>().Copyright, out copyrightCaptionLabel, out copyrightLabel);
         Row("Website:", "-", out websiteCaptionLabel, out websiteLabel);
         var okButton = new Button { Text = "OK", DialogResult = DialogResult.OK };
         mainPanel.Controls.Add(okButton);

@@ -63,7 +63,6 @@ public class ExportOptionsForm : Form
     public ExportOptionsForm(MergeEngine engine)
     {
         mergeEngine = engine;
-        components = new Container();
         Text = "Export";
         ClientSize = new Size(560, 420);
         fileTreeView = new TreeView { Dock = DockStyle.Fill, CheckBoxes = true };
@@ -71,7 +70,7 @@ public class ExportOptionsForm : Form
         outputPanel = new FlowLayoutPanel { Dock = DockStyle.Top, Height = 90 };
         outputPanel.Controls.AddRange(new Control[] { outputTextBox = new TextBox { Width = 360 }, browseButton = new Button { Text = "..." }, exportButton = new Button { Text = "Export" },
             overwriteCheckBox = new CheckBox { Text = "Overwrite" }, dateFilterCheckBox = new CheckBox { Text = "Date filter" },
-            fromDatePicker = new DateTimePicker { Value = DateTime.Today.AddYears(-1) }, toDatePicker = new DateTimePicker() });
+            fromDatePicker = new DateTimePicker(), toDatePicker = new DateTimePicker() });
         outputTextBox.TextChanged += (s, e) => OutputPath = outputTextBox.Text;
         browseButton.Click += (s, e) =>
         {
@@ -102,7 +101,6 @@ public class ExportOptionsForm : Form
 
     private void StartExport()
     {
-        if (isRunning) return;
         if (string.IsNullOrWhiteSpace(OutputPath))
         {
             MessageBox.Show(this, "Choose an output folder.", AppTitle);
@@ -117,18 +115,17 @@ public class ExportOptionsForm : Form
         startTime = DateTime.Now;
         processedCount = 0;
         statusLabel.Text = "Exporting";
-        exportWorker.RunWorkerAsync(new object[] { items, overwriteCheckBox.Checked });
+        exportWorker.RunWorkerAsync(items);
     }
 
     private void ExportWork(object sender, DoWorkEventArgs e)
     {
-        var args = (object[])e.Argument;
-        var items = (List<MergeItem>)args[0];
+        var items = (List<MergeItem>)e.Argument;
         int skipped = 0;
         Directory.CreateDirectory(OutputPath);
         for (int i = 0; i < items.Count; i++)
         {
-            if (!(bool)args[1] && File.Exists(Path.Combine(OutputPath, items[i].Name))) skipped++;
+            if (!overwriteCheckBox.Checked && File.Exists(Path.Combine(OutputPath, items[i].Name))) skipped++;
             else for (int attempt = 1; ; attempt++)
             {
                 try

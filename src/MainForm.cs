@@ -114,7 +114,6 @@ public class MainForm : Form
     public MainForm()
     {
         instance = this;
-        components = new Container();
         Text = AppInfo.Title;
         Icon = Icon.FromHandle(AppResources.IconImage.GetHicon());
         ClientSize = new Size(900, 600);
@@ -246,11 +245,10 @@ public class MainForm : Form
             try
             {
                 string text = MergeParser.Read(file);
-                var details = new FileDetails { Path = file, LineNumber = MergeParser.Lines(text).Length, Size = (int)new FileInfo(file).Length, Hash = MergeParser.Hash(text) };
-                details.Depth = Path.GetDirectoryName(file).Substring(root.Length).Split(new[] { '/', '\\' }, StringSplitOptions.RemoveEmptyEntries).Length;
+                var details = new FileDetails { Path = file, LineNumber = MergeParser.Lines(text).Length, Size = (int)new FileInfo(file).Length, Depth = file.Substring(root.Length).Count(c => c == '/' || c == '\\') - 1, Hash = MergeParser.Hash(text) };
                 scan.Files.Add(new SourceFile { Path = file, Name = Path.GetFileName(file), LastWriteTime = File.GetLastWriteTime(file), Details = details.ToString() });
             }
-            catch (Exception ex) when (ex is IOException || ex is UnauthorizedAccessException)
+            catch (Exception)
             {
                 scan.FailedCount++;
             }
@@ -264,7 +262,6 @@ public class MainForm : Form
     {
         SetThreadExecutionState(ExecutionContinuous);
         progressForm.Close();
-        progressForm = null;
         if (e.Error != null)
         {
             MessageBox.Show(this, e.Error.Message, AppInfo.Title);
@@ -303,11 +300,6 @@ public class MainForm : Form
     private void MergeDone(object sender, RunWorkerCompletedEventArgs e)
     {
         SetThreadExecutionState(ExecutionContinuous);
-        if (e.Error != null)
-        {
-            MessageBox.Show(this, e.Error.Message, AppInfo.Title);
-            return;
-        }
         var report = (MergeReport)e.Result;
         StatusText = titleLabel.Text = report.Status;
         pathLabel.Text = report.SourcePath;

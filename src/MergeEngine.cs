@@ -1,6 +1,5 @@
 /*
- * Merges the scanned files of each name, oldest first, through MergeParser and fills a new
- * MergeReport per run; writes a merged item into a folder for the export.
+ * Merges the files of each name, oldest first, into a new MergeReport per run.
  */
 using System;
 using System.Collections.Generic;
@@ -28,7 +27,7 @@ public sealed class MergeEngine
                 {
                     text = MergeParser.Read(file.Path);
                 }
-                catch (Exception ex) when (ex is IOException || ex is UnauthorizedAccessException)
+                catch (Exception ex)
                 {
                     report.ErrorCount++;
                     report.Messages.Add(new MergeMessage { Severity = "Error", Path = file.Path, Text = ex.Message });

@@ -1,6 +1,5 @@
 /*
- * The merge result of the files of one name: their paths, the added, changed and removed counts,
- * the merged text, its preview HTML and the newest last write time among them.
+ * The merge result of the files of one name.
  */
 using System;
 using System.Collections.Generic;

@@ -1,5 +1,5 @@
 /*
- * One error or warning of a merge run: its severity, the file it concerns and its text.
+ * One error or warning of a merge run.
  */
 public sealed class MergeMessage
 {

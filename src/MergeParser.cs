@@ -27,7 +27,7 @@ public static class MergeParser
     /// </summary>
     private static readonly HashSet<string> SupportedExtensions = new HashSet<string>(StringComparer.OrdinalIgnoreCase) { "body", "idl", "hea", "ehd", "cpp", "c", "h", "sec", "ics" };
 
-    public static string Filter => "Source files|" + string.Join(";", SupportedExtensions.Select(e => "*." + e)) + "|All files|*.*";
+    public static string Filter => "Source files|" + string.Join(";", SupportedExtensions.Select(e => "*." + e));
 
     public static bool IsSupported(string path) => SupportedExtensions.Contains(Path.GetExtension(path).TrimStart('.'));
 
@@ -35,29 +35,16 @@ public static class MergeParser
 
     public static void Write(string path, string text) => File.WriteAllText(path, text, SourceEncoding);
 
-    public static string Hash(string text)
-    {
-        using (var sha = SHA256.Create())
-        {
-            return BitConverter.ToString(sha.ComputeHash(SourceEncoding.GetBytes(text))).Replace("-", "");
-        }
-    }
+    public static string Hash(string text) => BitConverter.ToString(SHA256.Create().ComputeHash(SourceEncoding.GetBytes(text)));
 
     public static string[] Lines(string text) => text.Length == 0 ? new string[0] : text.TrimEnd('\r', '\n').Split(new[] { "\r\n", "\n" }, StringSplitOptions.None);
 
-    /// <summary>
-    /// Returns why the file must be skipped, or null when it is within the limits.
-    /// </summary>
     public static string Check(string path, string text)
     {
         if (new FileInfo(path).Length > MaxFileSize) return $"File is larger than {MaxFileSize} bytes.";
         return Lines(text).Any(l => l.Length > MaxLineLength) ? $"A line is longer than {MaxLineLength} characters." : null;
     }
 
-    /// <summary>
-    /// Merges texts oldest first into the item: the first is the base, each later one adds, changes
-    /// and removes records. Fills the item's counts, merged text and preview HTML.
-    /// </summary>
     public static void Merge(MergeItem item, List<string> texts)
     {
         var sections = new List<MergeSection>();
@@ -68,6 +55,7 @@ public static class MergeParser
             return found;
         };
         var merged = Parse(texts[0]);
+        foreach (var record in merged) section(record.Section);
         var baseRecords = new List<MergeRecord>(merged);
         foreach (var text in texts.Skip(1))
         {
@@ -96,7 +84,6 @@ public static class MergeParser
             }
         }
         var html = new StringBuilder("<html><body><pre>");
-        foreach (var record in merged) section(record.Section);
         foreach (var s in sections)
         {
             if (s.Name != "0") Append(s, null, new[] { "[" + s.Name + "]" }, html);
@@ -112,10 +99,7 @@ public static class MergeParser
 
     private static IEnumerable<string> Format(MergeRecord record) => record.Comments.Concat(new[] { record.Value == null ? record.Key : record.Key + "=" + record.Value });
 
-    /// <summary>
-    /// Adds the lines to the section's merged text (none for a removed record) and to the preview,
-    /// coloured as MainForm's legend when a colour is given.
-    /// </summary>
+    // Adds the lines to the section's text (none for a removed record) and to the preview HTML.
     private static void Append(MergeSection target, string colour, IEnumerable<string> lines, StringBuilder html)
     {
         foreach (var line in lines)

@@ -22,7 +22,6 @@ public class OptionsForm : Form
 
     public OptionsForm(MergeReport report)
     {
-        components = new Container();
         Text = "Report";
         ClientSize = new Size(600, 420);
         var lines = new[]

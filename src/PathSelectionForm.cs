@@ -39,10 +39,9 @@ public class PathSelectionForm : Form
 
     public PathSelectionForm()
     {
-        components = new Container();
         Text = "Open";
         ClientSize = new Size(520, 130);
-        instructionLabel = new Label { Text = "Choose a folder, or files separated by ';'.", Width = 500 };
+        instructionLabel = new Label { Text = "Files are separated by ';'.", Width = 500 };
         mainPanel = new FlowLayoutPanel { Dock = DockStyle.Fill };
         mainPanel.Controls.AddRange(new Control[] { instructionLabel, folderRadioButton = new RadioButton { Text = "Folder", Checked = true }, folderTextBox = new TextBox { Width = 300 }, folderBrowseButton = new Button { Text = "..." },
             fileRadioButton = new RadioButton { Text = "Files" }, fileTextBox = new TextBox { Width = 300 }, fileBrowseButton = new Button { Text = "..." }, okButton = new Button { Text = "OK" } });

@@ -17,7 +17,6 @@ public class ProgressForm : Form
 
     public ProgressForm(string message)
     {
-        components = new Container();
         Text = AppInfo.Title;
         ClientSize = new Size(360, 60);
         Controls.AddRange(new Control[] { progressBar = new ProgressBar { Dock = DockStyle.Bottom }, messageLabel = new Label { Dock = DockStyle.Fill, Text = message } });

@@ -1,22 +1,20 @@
 /*
- * The small control in MainForm's tracker panel: a bar and a line of text for the scan's progress.
+ * The scan's progress bar and counts in MainForm's tracker panel.
  */
+using System;
 using System.Windows.Forms;
 
 public class ProgressTracker : UserControl
 {
     private readonly ProgressBar bar = new ProgressBar { Dock = DockStyle.Fill };
-    private readonly Label label = new Label { Dock = DockStyle.Right, Width = 260, TextAlign = System.Drawing.ContentAlignment.MiddleLeft };
+    private readonly Label label = new Label { Dock = DockStyle.Right, Width = 200 };
 
-    public ProgressTracker()
-    {
-        Controls.AddRange(new Control[] { bar, label });
-    }
+    public ProgressTracker() => Controls.AddRange(new Control[] { bar, label });
 
     public void Report(int processed, int total, int failed)
     {
-        bar.Maximum = System.Math.Max(total, 1);
-        bar.Value = System.Math.Min(processed, bar.Maximum);
+        bar.Maximum = Math.Max(total, 1);
+        bar.Value = processed;
         label.Text = $"{processed} of {total} files, {failed} failed";
     }
 }

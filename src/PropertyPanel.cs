@@ -63,7 +63,6 @@ public class PropertyPanel : UserControl
 
     public PropertyPanel()
     {
-        components = new Container();
         Size = new Size(240, 90);
         BorderStyle = BorderStyle.FixedSingle;
         contentPanel = new Panel { Dock = DockStyle.Fill };

@@ -1,6 +1,5 @@
 /*
- * One scanned source file: its path, file name, last write time and the details shown as its
- * tooltip.
+ * One scanned source file.
  */
 using System;
 
