@@ -115,17 +115,17 @@ public class ExportOptionsForm : Form
         startTime = DateTime.Now;
         processedCount = 0;
         statusLabel.Text = "Exporting";
-        exportWorker.RunWorkerAsync(items);
+        exportWorker.RunWorkerAsync((items, overwriteCheckBox.Checked));
     }
 
     private void ExportWork(object sender, DoWorkEventArgs e)
     {
-        var items = (List<MergeItem>)e.Argument;
+        var (items, overwrite) = ((List<MergeItem>, bool))e.Argument;
         int skipped = 0;
         Directory.CreateDirectory(OutputPath);
         for (int i = 0; i < items.Count; i++)
         {
-            if (!overwriteCheckBox.Checked && File.Exists(Path.Combine(OutputPath, items[i].Name))) skipped++;
+            if (!overwrite && File.Exists(Path.Combine(OutputPath, items[i].Name))) skipped++;
             else for (int attempt = 1; ; attempt++)
             {
                 try
