@@ -4,7 +4,7 @@
  * Source files are kept both as a flat list and grouped by name, and a private object is kept for
  * locking. The static instance and pathPicker fields give other classes one process-wide handle on
  * the main form and the path dialog. ScanProgress carries a file list and counts, and FileDetails
- * describes one file by path, line, size, depth and hash.
+ * describes one file by path, line count, size, depth and hash.
  */
 using System;
 using System.Collections.Generic;
@@ -26,10 +26,10 @@ public class MainForm : Form
     public static extern uint SetThreadExecutionState(uint esFlags);
 
     /// <summary>
-    /// 2147483648 is 0x80000000, the continuous flag. Combined with the system or display flag, it
+    /// The continuous flag. Combined with the system or display flag, it
     /// keeps that request in force until another call changes it.
     /// </summary>
-    public const uint ExecutionContinuous = 2147483648u;
+    public const uint ExecutionContinuous = 0x80000000u;
     public const uint ExecutionSystemRequired = 1u;
     public const uint ExecutionDisplayRequired = 2u;
 
@@ -43,7 +43,7 @@ public class MainForm : Form
     /// <summary>
     /// Holds the same value as UpdateInterval, but as a readonly instance field.
     /// </summary>
-    private readonly int refreshInterval = 5000;
+    private readonly int refreshInterval = UpdateInterval;
     private const int UpdateInterval = 5000;
     private const int MaxPreviewLength = 64000;
     private readonly object syncRoot = new object();
@@ -245,7 +245,7 @@ public class MainForm : Form
             try
             {
                 string text = MergeParser.Read(file);
-                var details = new FileDetails { Path = file, LineNumber = MergeParser.Lines(text).Length, Size = (int)new FileInfo(file).Length, Depth = file.Substring(root.Length).Count(c => c == '/' || c == '\\') - 1, Hash = MergeParser.Hash(text) };
+                var details = new FileDetails { Path = file, LineCount = MergeParser.Lines(text).Length, Size = (int)new FileInfo(file).Length, Depth = file.Substring(root.Length).Count(c => c == '/' || c == '\\') - 1, Hash = MergeParser.Hash(text) };
                 scan.Files.Add(new SourceFile { Path = file, Name = Path.GetFileName(file), LastWriteTime = File.GetLastWriteTime(file), Details = details.ToString() });
             }
             catch (Exception)
@@ -334,18 +334,18 @@ public class MainForm : Form
     private sealed class FileDetails
     {
         private string path;
-        private int lineNumber;
+        private int lineCount;
         private int size;
         private int depth;
         private string hash;
 
         public string Path { get => path; set => path = value; }
-        public int LineNumber { get => lineNumber; set => lineNumber = value; }
+        public int LineCount { get => lineCount; set => lineCount = value; }
         public int Size { get => size; set => size = value; }
         public int Depth { get => depth; set => depth = value; }
         public string Hash { get => hash; set => hash = value; }
 
-        public override string ToString() => $"{Path}\nLines: {LineNumber}\nSize: {Size} bytes\nDepth: {Depth}\nHash: {Hash}";
+        public override string ToString() => $"{Path}\nLines: {LineCount}\nSize: {Size} bytes\nDepth: {Depth}\nHash: {Hash}";
     }
 }
 
