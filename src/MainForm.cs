@@ -262,11 +262,7 @@ public class MainForm : Form
     {
         SetThreadExecutionState(ExecutionContinuous);
         progressForm.Close();
-        if (e.Error != null)
-        {
-            MessageBox.Show(this, e.Error.Message, AppInfo.Title);
-            return;
-        }
+        if (e.Error != null) { MessageBox.Show(this, e.Error.Message, AppInfo.Title); return; }
         var scan = (ScanProgress)e.Result;
         progressTracker.Report(scan.ProcessedCount, scan.FileCount, scan.FailedCount);
         lock (syncRoot)
@@ -300,6 +296,7 @@ public class MainForm : Form
     private void MergeDone(object sender, RunWorkerCompletedEventArgs e)
     {
         SetThreadExecutionState(ExecutionContinuous);
+        if (e.Error != null) { MessageBox.Show(this, e.Error.Message, AppInfo.Title); return; }
         var report = (MergeReport)e.Result;
         StatusText = titleLabel.Text = report.Status;
         pathLabel.Text = report.SourcePath;
